@@ -477,7 +477,7 @@ namespace Garviza.Communication.Test
                         {
                             foreach (Garviza.Communication.Components.cMessage.cInventarioTq inv2 in medProg.Inventarios)
                             {
-                                formated += "      Tanques............: " + inv2.Produto + Environment.NewLine;
+                                formated += "      Tanques............: " + inv2.Tanques + Environment.NewLine;
                                 formated += "      Volume Medido......: " + inv2.VolumeMedido + Environment.NewLine;
                                 formated += "      Volume Complementar: " + inv2.VolumeComplementar + Environment.NewLine;
                             }
@@ -530,9 +530,9 @@ namespace Garviza.Communication.Test
             {
                 Display($"tx: {strCmd}/{strPar}");
 
-                // OP is sent through Open with the parameter text, unlike the other commands,
-                // which go through Request.
-                Components.cMessage message = garviza.Open(strPar);
+                // OP is sent through Open, unlike the other commands, which go through Request.
+                // Open adds "ID=" itself, so it gets only the password after the "=" of the text.
+                Components.cMessage message = garviza.Open(strPar.Substring(strPar.IndexOf('=') + 1));
                 Display(FormataOpen(message));
             }
             catch (Exception ex)
