@@ -90,10 +90,18 @@ namespace Garviza.Communication.Components
             [DataMember(Name = "NivelAgua", IsRequired = true)]
             public String NivelAgua;
             /// <summary>
-            /// Optional, so replies without it keep this default value instead of null.
+            /// Optional, so replies without it keep this default value instead of null. The
+            /// serializer runs no field initializer, so SetDefaults sets it before each read.
             /// </summary>
             [DataMember(Name = "NivelProduto", IsRequired = false)]
-            public String NivelProduto = "255000000";
+            public String NivelProduto = K_NivelProduto;
+            private const String K_NivelProduto = "255000000";
+
+            [OnDeserializing]
+            private void SetDefaults(StreamingContext pContext)
+            {
+                NivelProduto = K_NivelProduto;
+            }
         }
 
         [DataContract]
