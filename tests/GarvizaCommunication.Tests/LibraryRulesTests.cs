@@ -14,9 +14,9 @@ namespace Garviza.Communication.Tests
     [Collection("unit")]
     public class LibraryRulesTests
     {
-        private static cComm NewComm(string pPassword, int pTimeoutConnection = 300000, int pPort = 0)
+        private static cComm NewComm(string pPassword, int pTimeoutConnection = 300000)
         {
-            return new cComm(UnitFixture.Url, pPort == 0 ? UnitFixture.Port : pPort, pTimeoutConnection, pPassword);
+            return new cComm(UnitFixture.Url, UnitFixture.Port, pTimeoutConnection, pPassword);
         }
 
         /// <summary>Reads a reply as cComIO.Request does.</summary>
@@ -93,7 +93,7 @@ namespace Garviza.Communication.Tests
             Assert.Equal("ComIO.Send/Receive: Exception", fComIO.Message);
             Assert.IsType<WebException>(fComIO.InnerException);
 
-            Exception fComm = Assert.Throws<Exception>(() => NewComm(UnitFixture.Password, 300000, fPort).Request("LS", ""));
+            Exception fComm = Assert.Throws<Exception>(() => new cComm(UnitFixture.Url, fPort, 300000, UnitFixture.Password).Request("LS", ""));
             Assert.StartsWith("Comm.Send:", fComm.Message);
             Assert.StartsWith("Comm.Receive:", fComm.InnerException.Message);
             Assert.Equal("ComIO.Send/Receive: Exception", fComm.InnerException.InnerException.Message);
