@@ -173,17 +173,21 @@ namespace Garviza.Communication.Components
             try
             {
                 // Reopens using the stored Password. An Erro reply from Open does not stop this
-                // command from being sent.
+                // command from being sent, but leaves the session closed.
                 if(!IsOpen)
                 {
                     Open();
                 }
+                bool fIsOpen = IsOpen;
 
                 Console.WriteLine(String.Format("{0}.Send: '{1}' - '{2}'", K_Name, pCommand, pParameter));
                 var response =  comIO.Request(pCommand, pParameter);
-                // Each successful command pushes expiry forward by the full timeout from now, so
-                // steady traffic keeps the session alive.
-                lastConnection = DateTime.Now.AddMilliseconds(TimeoutConnection);
+                // Each command sent in an open session pushes expiry forward by the full timeout
+                // from now, so steady traffic keeps the session alive.
+                if (fIsOpen)
+                {
+                    lastConnection = DateTime.Now.AddMilliseconds(TimeoutConnection);
+                }
 
                 Console.WriteLine(String.Format("{0}.Recieve: {1}", K_Name, typeof(cMessage)));
                 return response;

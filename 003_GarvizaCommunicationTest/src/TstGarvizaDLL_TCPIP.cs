@@ -490,7 +490,7 @@ namespace Garviza.Communication.Test
                 }
                 else
                 {
-                    formated = "  MediçãoProgramada: sem horário programado." + Environment.NewLine;
+                    formated += "  MediçãoProgramada: sem horário programado." + Environment.NewLine;
                 }
             }
             else

@@ -65,6 +65,11 @@ namespace Garviza.Communication.Tests
             Thread.Sleep(600);
             Assert.False(fComm.IsOpen);
 
+            // A refused reopen leaves the session closed, so the next command tries again.
+            cComm fRefused = NewComm("errada");
+            Assert.Equal("Sessão fechada", fRefused.Request("MT", "tanque=01").Erro.Mensagem);
+            Assert.False(fRefused.IsOpen);
+
             cMessage fMessage = fComm.Request("MT", "tanque=01");
 
             Assert.Null(fMessage.Erro);
