@@ -161,10 +161,9 @@ namespace Garviza.Communication.Test
             Console.WriteLine();
             try
             {
-                string sel;
                 // Dispatch is by the code at the selected index. A code with no case sends
                 // nothing.
-                switch (sel = K_MsgMtv1_OP[cbMessage.SelectedIndex])
+                switch (K_MsgMtv1_OP[cbMessage.SelectedIndex])
                 {
                     case "OP":
                         MsgOpen();
