@@ -25,7 +25,7 @@ namespace Garviza.Communication.Test {
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TstGarvizaDLL_TCPIP));
             this.btExit = new System.Windows.Forms.Button();
-            this.gbCommuniction = new System.Windows.Forms.GroupBox();
+            this.gbCommunication = new System.Windows.Forms.GroupBox();
             this.cbMessage = new System.Windows.Forms.ComboBox();
             this.txParameter = new System.Windows.Forms.TextBox();
             this.lbParameter = new System.Windows.Forms.Label();
@@ -38,7 +38,7 @@ namespace Garviza.Communication.Test {
             this.btCreate = new System.Windows.Forms.Button();
             this.txHost = new System.Windows.Forms.TextBox();
             this.txPort = new System.Windows.Forms.TextBox();
-            this.gbCommuniction.SuspendLayout();
+            this.gbCommunication.SuspendLayout();
             this.SuspendLayout();
             // 
             // btExit
@@ -52,24 +52,24 @@ namespace Garviza.Communication.Test {
             this.btExit.UseVisualStyleBackColor = true;
             this.btExit.Click += new System.EventHandler(this.btExit_Click);
             // 
-            // gbCommuniction
+            // gbCommunication
             // 
-            this.gbCommuniction.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.gbCommunication.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.gbCommuniction.Controls.Add(this.cbMessage);
-            this.gbCommuniction.Controls.Add(this.txParameter);
-            this.gbCommuniction.Controls.Add(this.lbParameter);
-            this.gbCommuniction.Controls.Add(this.txMessage);
-            this.gbCommuniction.Controls.Add(this.lbMessage);
-            this.gbCommuniction.Controls.Add(this.btClean);
-            this.gbCommuniction.Controls.Add(this.btSend);
-            this.gbCommuniction.Location = new System.Drawing.Point(12, 47);
-            this.gbCommuniction.Name = "gbCommuniction";
-            this.gbCommuniction.Size = new System.Drawing.Size(910, 275);
-            this.gbCommuniction.TabIndex = 3;
-            this.gbCommuniction.TabStop = false;
-            this.gbCommuniction.Text = "Communiction";
+            this.gbCommunication.Controls.Add(this.cbMessage);
+            this.gbCommunication.Controls.Add(this.txParameter);
+            this.gbCommunication.Controls.Add(this.lbParameter);
+            this.gbCommunication.Controls.Add(this.txMessage);
+            this.gbCommunication.Controls.Add(this.lbMessage);
+            this.gbCommunication.Controls.Add(this.btClean);
+            this.gbCommunication.Controls.Add(this.btSend);
+            this.gbCommunication.Location = new System.Drawing.Point(12, 47);
+            this.gbCommunication.Name = "gbCommunication";
+            this.gbCommunication.Size = new System.Drawing.Size(910, 275);
+            this.gbCommunication.TabIndex = 3;
+            this.gbCommunication.TabStop = false;
+            this.gbCommunication.Text = "Communiction";
             // 
             // cbMessage
             // 
@@ -193,7 +193,7 @@ namespace Garviza.Communication.Test {
             this.Controls.Add(this.txHost);
             this.Controls.Add(this.lbPort);
             this.Controls.Add(this.lbHost);
-            this.Controls.Add(this.gbCommuniction);
+            this.Controls.Add(this.gbCommunication);
             this.Controls.Add(this.btCreate);
             this.Controls.Add(this.btExit);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -201,8 +201,8 @@ namespace Garviza.Communication.Test {
             this.Name = Garviza.Communication.Test.TstGarvizaDLL_TCPIP.K_Name;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
             this.Text = "Teste de Comunicação Garviza";
-            this.gbCommuniction.ResumeLayout(false);
-            this.gbCommuniction.PerformLayout();
+            this.gbCommunication.ResumeLayout(false);
+            this.gbCommunication.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -211,7 +211,7 @@ namespace Garviza.Communication.Test {
         #endregion
 
         private System.Windows.Forms.Button btExit;
-        private System.Windows.Forms.GroupBox gbCommuniction;
+        private System.Windows.Forms.GroupBox gbCommunication;
         private System.Windows.Forms.TextBox txMessage;
         private System.Windows.Forms.Label lbHost;
         private System.Windows.Forms.Label lbPort;

@@ -40,7 +40,7 @@ namespace Garviza.Communication.Test
 
             // The command group stays disabled until a connection is open. Only ButtonAdjust
             // enables it again.
-            gbCommuniction.Enabled = false;
+            gbCommunication.Enabled = false;
 
             // Each setting falls back to its constant when the key is absent from the application
             // config file.
@@ -71,7 +71,7 @@ namespace Garviza.Communication.Test
         {
             txHost.Enabled = !pIsOpen;
             txPort.Enabled = !pIsOpen;
-            gbCommuniction.Enabled = pIsOpen;
+            gbCommunication.Enabled = pIsOpen;
             btCreate.Text = pIsOpen ? "Close" : "Open";
     }
 

@@ -53,7 +53,7 @@ namespace Garviza.Communication.Tests
 
             public bool IsClosedLayout
             {
-                get { return Get<Button>("btCreate").Text == "Open" && !Get<GroupBox>("gbCommuniction").Enabled && Get<TextBox>("txHost").Enabled; }
+                get { return Get<Button>("btCreate").Text == "Open" && !Get<GroupBox>("gbCommunication").Enabled && Get<TextBox>("txHost").Enabled; }
             }
 
             public void Dispose()
@@ -73,7 +73,7 @@ namespace Garviza.Communication.Tests
                     fTimer.Stop();
                     Form fForm = Application.OpenForms[Application.OpenForms.Count - 1];
                     fSeen = new[] { fForm.Text, fForm.Controls.Find("txHost", true)[0].Text, fForm.Controls.Find("txPort", true)[0].Text,
-                        fForm.Controls.Find("gbCommuniction", true)[0].Enabled.ToString(), fForm.Modal.ToString() };
+                        fForm.Controls.Find("gbCommunication", true)[0].Enabled.ToString(), fForm.Modal.ToString() };
                     fForm.Close();
                 };
                 fTimer.Start();
@@ -104,7 +104,7 @@ namespace Garviza.Communication.Tests
             using (Window fWindow = new Window())
             {
                 Assert.Equal("Close", fWindow.Get<Button>("btCreate").Text);
-                Assert.True(fWindow.Get<GroupBox>("gbCommuniction").Enabled);
+                Assert.True(fWindow.Get<GroupBox>("gbCommunication").Enabled);
                 Assert.False(fWindow.Get<TextBox>("txHost").Enabled);
                 Assert.Equal(8, fWindow.Get<ComboBox>("cbMessage").Items.Count);
                 Assert.Equal("", fWindow.Log);
