@@ -7,7 +7,7 @@ using Xunit;
 namespace Garviza.Communication.Tests
 {
     /// <summary>
-    /// The jobs of ../shared/JOBS.md, run through the window as the programs create it and driven by
+    /// What a user does in the window, run through it as the programs create it and driven by
     /// its own controls, against the stand-in unit.
     /// </summary>
     [Collection("unit")]
@@ -83,7 +83,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job01_TestProgramStartsTheWindowWithTheConfiguredUnit()
+        public void TestProgramStartsTheWindowWithTheConfiguredUnit()
         {
             string[] fSeen = RunProgram(typeof(TstGarvizaDLL_TCPIP).Assembly, "Garviza.Communication.Test.Program");
 
@@ -91,7 +91,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job02_ConsoleProgramShowsTheSameWindowAsADialog()
+        public void ConsoleProgramShowsTheSameWindowAsADialog()
         {
             string[] fSeen = RunProgram(Assembly.Load("GarvizaCommunication"), "Garviza.Communication.Program", new object[] { new string[0] });
 
@@ -99,7 +99,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job03_OpenEnablesTheCommandsAndFillsTheList()
+        public void OpenEnablesTheCommandsAndFillsTheList()
         {
             using (Window fWindow = new Window())
             {
@@ -112,7 +112,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job03_NonNumericPortOrUnreachableUnitLogsOpenErrorAndStaysClosed()
+        public void NonNumericPortOrUnreachableUnitLogsOpenErrorAndStaysClosed()
         {
             foreach (string fPort in new[] { "60O1", UnitFixture.FreePort().ToString() })
             {
@@ -128,7 +128,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job04_CloseSendsCLAndRestoresTheClosedLayout()
+        public void CloseSendsCLAndRestoresTheClosedLayout()
         {
             using (Window fWindow = new Window())
             {
@@ -140,7 +140,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job05_EachCommandShowsItsParameterDefault()
+        public void EachCommandShowsItsParameterDefault()
         {
             string fYesterday = DateTime.Today.AddDays(-1).ToString("dd/MM/yy");
             string[,] fExpected =
@@ -161,7 +161,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job06_OpFromTheListAfterCloseShowsTheUnit()
+        public void OpFromTheListAfterCloseShowsTheUnit()
         {
             using (Window fWindow = new Window())
             {
@@ -177,7 +177,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job07_ClFromTheListShowsTheStatus()
+        public void ClFromTheListShowsTheStatus()
         {
             using (Window fWindow = new Window())
             {
@@ -186,7 +186,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job08_MtShowsTheRequestedTank()
+        public void MtShowsTheRequestedTank()
         {
             using (Window fWindow = new Window())
             {
@@ -201,7 +201,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job09_MaShowsEveryTank()
+        public void MaShowsEveryTank()
         {
             using (Window fWindow = new Window())
             {
@@ -216,7 +216,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job10_LsShowsEachSensor()
+        public void LsShowsEachSensor()
         {
             using (Window fWindow = new Window())
             {
@@ -229,7 +229,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job11_RcShowsTheDeliveriesOfTheTankOrNone()
+        public void RcShowsTheDeliveriesOfTheTankOrNone()
         {
             using (Window fWindow = new Window())
             {
@@ -243,7 +243,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job12_InShowsTheTanksOfEachProduct()
+        public void InShowsTheTanksOfEachProduct()
         {
             using (Window fWindow = new Window())
             {
@@ -256,7 +256,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job13_MpShowsReadingsAndTheTanksOfEachInventory()
+        public void MpShowsReadingsAndTheTanksOfEachInventory()
         {
             using (Window fWindow = new Window())
             {
@@ -273,7 +273,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job14_AnErroReplyShowsComandoAndMensagem()
+        public void AnErroReplyShowsComandoAndMensagem()
         {
             using (Window fWindow = new Window())
             {
@@ -289,7 +289,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job15_ACommandAfterClFromTheListOpensTheSessionAgain()
+        public void ACommandAfterClFromTheListOpensTheSessionAgain()
         {
             using (Window fWindow = new Window())
             {
@@ -301,7 +301,7 @@ namespace Garviza.Communication.Tests
         }
 
         [Fact]
-        public void Job16_CleanEmptiesTheLogAndExitClosesTheWindow()
+        public void CleanEmptiesTheLogAndExitClosesTheWindow()
         {
             using (Window fWindow = new Window())
             {
